@@ -149,9 +149,7 @@ public class GUI_shop: MonoBehaviour
 						// Highlight is drawn before the icon so the icon stays on top.
 						GUI.DrawTexture(rect_icon,  selected_item_texture);
 					}
-					// Icon is looked up by itemID used as a list index, while the tooltip below
-					// uses the matched index j; both agree only when IDs equal positions.
-					GUI.DrawTexture(rect_icon, database.items[itemInShop[i].itemID].itemIcon);
+					GUI.DrawTexture(rect_icon, database.items[j].itemIcon);
 					if(rect_icon.Contains(Event.current.mousePosition) && CFInput.GetMouseButtonUp(0))
 					{
 						selecting_item = i;
@@ -166,7 +164,7 @@ public class GUI_shop: MonoBehaviour
 							float MaxWeight = GameObject.FindGameObjectWithTag("Player").GetComponent<BagInventory>().MaxWeight();
 							// Buying needs both enough money and enough free capacity, MaxWeight
 							// minus current BagWeight, for one unit.
-							if(give >= itemInShop[i].buyPrice && database.items[itemInShop[i].itemID].itemWeight<=(MaxWeight-BagWeight))
+							if(give >= itemInShop[i].buyPrice && database.items[j].itemWeight<=(MaxWeight-BagWeight))
 							{
 								bool isBuy = GameObject.FindGameObjectWithTag("Player").GetComponent<BagInventory>().AddItem(itemInShop[i].itemID,1);
 								// Money is taken only after AddItem reports success, so a refused

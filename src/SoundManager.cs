@@ -54,12 +54,18 @@ public class SoundManager : MonoBehaviour {
 	
 	public void PlayBattleMusic()
 	{
-		
+		if(!audioSource.clip.Equals(battleMusic))
+		{
+			StartCoroutine(_PlayNewClip(battleMusic, 0, 0));
+		}
 	}	
 	
 	public void StopBattleMusic()
 	{
-		
+		if(audioSource.clip.Equals(battleMusic))
+		{
+			StartCoroutine(_PlayNewClip(backgroundSound, 1, 1));
+		}
 	}	
 	
 	public void PlayWarningMusic()
@@ -98,9 +104,7 @@ public class SoundManager : MonoBehaviour {
 		audioSource.Play();
 		float time2 = 0;
 		
-		// Runs at least one frame even when increaseTime is 0, so volume briefly becomes
-		// deltaTime/0; it settles only after the next clip change.
-		while(time2 <= increaseTime)
+		while(time2 < increaseTime)
 		{
 			yield return null;
 			time2 += Time.deltaTime;

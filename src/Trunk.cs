@@ -18,8 +18,8 @@ public class Trunk : MonoBehaviour {
     }
 	
     /// <summary>
-    /// Same slot scheme as TakeUs, but the trunk is never destroyed. Once the last slot is taken it
-    /// returns -2, even if an item was taken on this call.
+    /// Same slot scheme as TakeUs, but the trunk is never destroyed. The call that takes the last
+    /// item returns it; once every slot is taken it returns -2.
     /// </summary>
     public int take_item(bool takeThisItem)
     {
@@ -40,7 +40,7 @@ public class Trunk : MonoBehaviour {
                     break;
                 }
             }
-            if (includedItems[includedItems.Count - 1] == -1)
+            if (s == -1)
             {
                 s = -2;
             }

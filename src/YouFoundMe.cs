@@ -21,13 +21,17 @@ public class YouFoundMe : MonoBehaviour {
     {
         if (col.tag == "Player")
         {
+            Save();
             Destroy(gameObject);
         }
     }
 	
     void Save()
     {
-		
+        if (saveAndLoad_ID >= 0)
+        {
+            PlayerPrefs.SetInt(saveAndLoad_Name + "Found", 1);
+        }
     }
 	
     bool Load()
