@@ -141,7 +141,7 @@ public static class Game
 		return Usage;
 	}
 
-	/// <summary>One frame with the input set for it; a level asked for is built after it.</summary>
+	/// <summary>One frame with the input set for it; a level asked for is built after it and runs its first frame.</summary>
 	static void Frame()
 	{
 		Engine.Frame();
@@ -151,6 +151,7 @@ public static class Game
 		{
 			Application.levelRequested = null;
 			Map();
+			Engine.Frame();
 		}
 	}
 
