@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class Game
 {
-	const string Usage = "commands: click X Y | press BUTTON | enter TRIGGER [WHO] | exit TRIGGER [WHO] | wait SECONDS | look | send OBJECT METHOD [true|false]\n";
+	const string Usage = "commands: click X Y | press BUTTON [FRAMES] | enter TRIGGER [WHO] | exit TRIGGER [WHO] | wait SECONDS | look | send OBJECT METHOD [true|false]\n";
 
 	public static void Main()
 	{
@@ -111,8 +111,11 @@ public static class Game
 					Frame();
 					return "";
 				case "press":
+					int frames = w.Length > 2 ? int.Parse(w[2]) : 1;
 					CFInput.button = w[1];
-					Frame();
+					do
+						Frame();
+					while (--frames > 0);
 					return "";
 				case "enter":
 				case "exit":

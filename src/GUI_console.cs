@@ -13,7 +13,7 @@ public class GUI_console : MonoBehaviour {
 	void OnGUI(){
 		GUIStyle guiStyle = new GUIStyle();
 		guiStyle.alignment = TextAnchor.MiddleCenter;
-		float fontSize = 12f * Screen.height / 330f;
+		float fontSize = (int)(12f * Screen.height / 330f);
 		GUI.Label(new Rect(0.05f * Screen.width, 0.85f * Screen.height, 0.9f * Screen.width, 0.1f * Screen.height), "<color=#ffffff><size=" + fontSize + ">" + hint + "</size></color>", guiStyle);
 	}
 }

@@ -44,9 +44,9 @@ public class GUI_menu : MonoBehaviour
 		GUIStyle guiStyleCentre 			= new GUIStyle();
 		guiStyleCentre.alignment			= TextAnchor.MiddleCenter;
 		//create font size
-		float fontSize 						= 15f * Screen.height / 330f;
+		float fontSize 						= (int)(15f * Screen.height / 330f);
 		// Font sizes are tuned for a 330 px tall screen; at 660 px the 15 becomes 30.
-		float fontSize2 					= 11f * Screen.height / 330f;
+		float fontSize2 					= (int)(11f * Screen.height / 330f);
 		////////////////////////////////////////////////////////////////////////////
 		GUIStyle guiStyleUpper 			= new GUIStyle();
 		guiStyleUpper.alignment			= TextAnchor.MiddleLeft;

@@ -108,7 +108,7 @@ public class GUI_shop: MonoBehaviour
 		//////////////////////GUI STYLE//////////////////////////////////////////
 		GUIStyle guiLabelStyle 			= new GUIStyle();
 		guiLabelStyle.alignment			= TextAnchor.MiddleCenter;
-		float fontSize 					= 15f*Screen.height/330f;
+		float fontSize 					= (int)(15f*Screen.height/330f);
 		//////////////////////TEMP VALUE//////////////////////////////////////////
 		ItemDatabase database = GameObject.FindGameObjectWithTag("Item_database").GetComponent<ItemDatabase>();
 		//////////////////////////BACKGROUND GUI///////////////////////////////////////////

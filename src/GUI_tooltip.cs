@@ -81,8 +81,8 @@ public class GUI_tooltip : MonoBehaviour {
 
 
 		TooltipStyle.alignment = TextAnchor.MiddleCenter;
-		// The float goes straight into the rich-text size tag.
-		FontSize = 14 * (float)Screen.height/ 330;  // 330 is base height size
+		// Whole pixels, as the rich-text size tag takes no fraction.
+		FontSize = (int)(14 * (float)Screen.height/ 330);  // 330 is base height size
 
 		GUI.Label (new Rect(new Rect(tooltip_x, tooltip_y + tooltip_height - bag_height  - bag_offest_x, 
 		                             tooltip_width, 
@@ -93,7 +93,7 @@ public class GUI_tooltip : MonoBehaviour {
 		// DISPLAY MONEY
 		float money = GameObject.FindGameObjectWithTag("Player").GetComponent<BagInventory>().Money();
 		TooltipStyle.alignment = TextAnchor.LowerLeft;
-		FontSize = 16 *(float)Screen.height / 330;
+		FontSize = (int)(16 *(float)Screen.height / 330);
 		GUI.Label (new Rect (tooltip_x, tooltip_y, tooltip_width, tooltip_height), 
 		           "<color=#ffffff><size="+FontSize+"><b>Money: " + money + "</b></size></color>", 
 		           TooltipStyle);

@@ -24,7 +24,7 @@ public class Teleport : MonoBehaviour {
     /// </summary>
     void Update ()
     {
-        if (CFInput.GetButton("Teleport")&&playerInTeleport)
+        if (CFInput.GetButtonDown("Teleport")&&playerInTeleport)
         {
             bool flag_hasMana = player.GetComponent<BagInventory>().UseItem(11, neededMana);
             if (flag_hasMana)

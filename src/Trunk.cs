@@ -55,9 +55,8 @@ public class Trunk : MonoBehaviour {
 	
     public void Save()
     {
-        // The count key holds no ID, so all trunks share one stored count. It is written even when
-        // the ID is negative.
-        PlayerPrefs.SetInt(saveAndLoad_Name + "Amount", includedItems.Count);
+        // The count is written even when the ID is negative.
+        PlayerPrefs.SetInt(saveAndLoad_Name + saveAndLoad_ID + "Amount", includedItems.Count);
         if (saveAndLoad_ID >= 0)
         {
             for(int m_Pos = 0; m_Pos < includedItems.Count; m_Pos++)
@@ -73,7 +72,7 @@ public class Trunk : MonoBehaviour {
     {
         if (saveAndLoad_ID >= 0)
         {
-            int number = PlayerPrefs.GetInt(saveAndLoad_Name + "Amount", -1);
+            int number = PlayerPrefs.GetInt(saveAndLoad_Name + saveAndLoad_ID + "Amount", -1);
             if (number >= 0)
             {
                 // Saved values fill only the slots that exist; slots beyond the saved count keep

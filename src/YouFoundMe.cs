@@ -30,7 +30,7 @@ public class YouFoundMe : MonoBehaviour {
     {
         if (saveAndLoad_ID >= 0)
         {
-            PlayerPrefs.SetInt(saveAndLoad_Name + "Found", 1);
+            PlayerPrefs.SetInt(saveAndLoad_Name + saveAndLoad_ID + "Found", 1);
         }
     }
 	
@@ -39,9 +39,8 @@ public class YouFoundMe : MonoBehaviour {
         bool s = false;
         if (saveAndLoad_ID >= 0)
         {
-            // Read from the shared "TrunkFound" key; 1 means found, and the marker is then
-            // removed.
-            int found = PlayerPrefs.GetInt(saveAndLoad_Name + "Found", 0);
+            // 1 means found, and the marker is then removed.
+            int found = PlayerPrefs.GetInt(saveAndLoad_Name + saveAndLoad_ID + "Found", 0);
             if (found == 1)
             {
                 s = true;

@@ -1,5 +1,5 @@
-// Stand-in for the Control Freak touch input plug-in: the buttons and the tap of the frame, which
-// the host sets, and the touch controller with its zones, which are only shown or hidden.
+// Stand-in for the Control Freak touch input plug-in: the button pressed down and the tap of the
+// frame, which the host sets, and the touch controller with its zones, which are only shown or hidden.
 using UnityEngine;
 
 public class CFInput
@@ -7,7 +7,7 @@ public class CFInput
 	public static string button;
 	public static bool mouseUp;
 
-	public static bool GetButton(string name)
+	public static bool GetButtonDown(string name)
 	{
 		return button == name;
 	}

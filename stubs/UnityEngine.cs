@@ -284,11 +284,12 @@ namespace UnityEngine
 			return groups.Count == 0 ? r : new Rect(groups.Peek().x + r.x, groups.Peek().y + r.y, r.width, r.height);
 		}
 
-		/// <summary>Keeps the draw as a line of the screen: kind, x, y, width, height, then the text without its rich-text tags.</summary>
+		/// <summary>Keeps the draw as a line of the screen: kind, x, y, width, height, then the text without its rich-text tags.
+		/// A size takes whole pixels only; a tag that the engine cannot read stays in the text, as it shows it.</summary>
 		private static Rect Draw(string kind, Rect position, string text)
 		{
 			Rect r = Shift(position);
-			text = Regex.Replace(Regex.Replace(text ?? "", "<[^>]*>", ""), @"\s+", " ").Trim();
+			text = Regex.Replace(Regex.Replace(text ?? "", @"</?(b|color(=[^>]*)?|size(=\d+)?)>", ""), @"\s+", " ").Trim();
 			Engine.screen.Add((kind + " " + r.x + " " + r.y + " " + r.width + " " + r.height + " " + text).TrimEnd());
 			return r;
 		}

@@ -43,6 +43,10 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void ExitQuitsAndPlayLoadsTheMap()
 	{
+		Screen.height = 700;
+		Game.Menu();
+		Screen.height = 660;
+		Assert.True(Find("P L A Y") >= 0);
 		Game.Menu();
 		Assert.Contains("Texture 100 -35 800 400 logo", Engine.screen);
 		Tap("E X I T");
@@ -65,6 +69,10 @@ public class ShopTests : SceneTest
 	{
 		Assert.True(new[] { "Sell", "Buy", "sword", "apple", "mana", "axe", "5 / 10", "Money: 30" }.All(text => Find(text) >= 0));
 		Assert.False(Get<TouchController>("Control Freak - FPP").enabled || Get<GUI_inventory>("Player").enabled || Get<GUI_console>("GUI_console").enabled || Bag.enabled);
+		Screen.height = 700;
+		Game.Do("look");
+		Screen.height = 660;
+		Assert.True(new[] { "Sell", "5 / 10", "Money: 30" }.All(text => Find(text) >= 0));
 	}
 
 	[Fact]
@@ -222,11 +230,24 @@ public class PickupTests : SceneTest
 		LaterRun();
 		Assert.Equal(1, Get<Trunk>("Trunk").take_item(true));
 		Assert.Equal(-2, Get<Trunk>("Trunk").take_item(true));
+		Trunk other = new GameObject("Chest").AddComponent<Trunk>();
+		other.saveAndLoad_ID = 1;
+		other.includedItems.Add(11);
+		Assert.Equal(11, other.take_item(true));
+		LaterRun();
+		Assert.Equal(-2, Get<Trunk>("Trunk").take_item(true));
 	}
 
 	[Fact]
 	public void AFoundMarkerStaysRemovedInLaterRuns()
 	{
+		GameObject chest = new GameObject("Chest");
+		chest.AddComponent<Trunk>().saveAndLoad_ID = 1;
+		new GameObject("ChestMarker") { transform = { parent = chest.transform } }.AddComponent<YouFoundMe>();
+		Game.Do("look");
+		Game.Do("enter ChestMarker");
+		LaterRun();
+		Assert.NotNull(GameObject.Find("TrunkMarker"));
 		Game.Do("enter TrunkMarker");
 		Assert.Null(GameObject.Find("TrunkMarker"));
 		LaterRun();
@@ -245,8 +266,9 @@ public class TeleportTests : SceneTest
 		Assert.Equal(2f, Bag.HowMany(11));
 		Game.Do("enter Teleport");
 		Assert.True(Find("You need 1 x mana to teleport") >= 0 && zone.enabled && particles.enableEmission);
-		Game.Do("press Teleport");
+		Game.Do("press Teleport 3");
 		Assert.Equal(50f, GameObject.Find("Player").transform.position.x);
+		Assert.Equal(1f, Bag.HowMany(11));
 		Game.Do("press Teleport");
 		Game.Do("press Teleport");
 		Assert.True(Find("You have too little mana. You need 1x Mana.") >= 0);
