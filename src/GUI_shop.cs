@@ -159,12 +159,12 @@ public class GUI_shop: MonoBehaviour
 					{
 						if(GUI.Button(new Rect(offset_x0 + offset_x1 + label_width + offset_x2 + button_width + 2*offset_x3+item_width , offset_y0 + offset_y1 + offset_y2 * i+(item_height - button_height)/2, button_width, button_height), string.Empty))
 						{
-							float give = GameObject.FindGameObjectWithTag("Player").GetComponent<BagInventory>().Money();
+							float money = GameObject.FindGameObjectWithTag("Player").GetComponent<BagInventory>().Money();
 							float BagWeight = GameObject.FindGameObjectWithTag("Player").GetComponent<BagInventory>().BagWeight();
 							float MaxWeight = GameObject.FindGameObjectWithTag("Player").GetComponent<BagInventory>().MaxWeight();
 							// Buying needs both enough money and enough free capacity, MaxWeight
 							// minus current BagWeight, for one unit.
-							if(give >= itemInShop[i].buyPrice && database.items[j].itemWeight<=(MaxWeight-BagWeight))
+							if(money >= itemInShop[i].buyPrice && database.items[j].itemWeight<=(MaxWeight-BagWeight))
 							{
 								bool isBuy = GameObject.FindGameObjectWithTag("Player").GetComponent<BagInventory>().AddItem(itemInShop[i].itemID,1);
 								// Money is taken only after AddItem reports success, so a refused

@@ -10,7 +10,7 @@ public class GUI_tooltip : MonoBehaviour {
 	private int tooltip_y;
 	private int tooltip_width;
 	private int tooltip_height;
-	private int bag_offest_x;
+	private int bag_offset_y;
 	private int bag_width;
 	private int bag_height;
 
@@ -25,7 +25,7 @@ public class GUI_tooltip : MonoBehaviour {
 		empty_bag = Resources.Load<Texture2D> ("empty_bag");
 		full_bag = Resources.Load<Texture2D> ("full_bag");
 
-		bag_offest_x = (int)(0.12f * Screen.height);
+		bag_offset_y = (int)(0.12f * Screen.height);
 		bag_height = (int)(0.23f * Screen.height);
 		// Keeps the texture's aspect ratio. Multiplying before dividing keeps integer precision: a
 		// bag_height of 151 with a 100x200 texture gives a width of 75.
@@ -60,11 +60,11 @@ public class GUI_tooltip : MonoBehaviour {
 		float  bag_perc = bag_weight/bag_maxweight;
 
 		// draw empty back
-		GUI.DrawTexture(new Rect(tooltip_x+(int)((tooltip_width/2)-(bag_width/2)), tooltip_y + tooltip_height - bag_height- bag_offest_x, bag_width, bag_height), empty_bag);
+		GUI.DrawTexture(new Rect(tooltip_x+(int)((tooltip_width/2)-(bag_width/2)), tooltip_y + tooltip_height - bag_height- bag_offset_y, bag_width, bag_height), empty_bag);
 
 		// draw full nag
 		GUI.BeginGroup (new Rect(tooltip_x+(int)((tooltip_width/2)-(bag_width/2)), 
-		                         tooltip_y + tooltip_height - bag_height- bag_offest_x + (1-bag_perc) * bag_height,
+		                         tooltip_y + tooltip_height - bag_height- bag_offset_y + (1-bag_perc) * bag_height,
 		                         bag_width, 
 		                         bag_height));
 
@@ -84,7 +84,7 @@ public class GUI_tooltip : MonoBehaviour {
 		// Whole pixels, as the rich-text size tag takes no fraction.
 		FontSize = (int)(14 * (float)Screen.height/ 330);  // 330 is base height size
 
-		GUI.Label (new Rect(new Rect(tooltip_x, tooltip_y + tooltip_height - bag_height  - bag_offest_x, 
+		GUI.Label (new Rect(new Rect(tooltip_x, tooltip_y + tooltip_height - bag_height  - bag_offset_y, 
 		                             tooltip_width, 
 		                             bag_height)), 
 		           "<color=#ffffff><size="+FontSize+"><b>" + bag_weight +" / "+ bag_maxweight+ "</b></size></color>",

@@ -26,8 +26,8 @@ public class Teleport : MonoBehaviour {
     {
         if (CFInput.GetButtonDown("Teleport")&&playerInTeleport)
         {
-            bool flag_hasMana = player.GetComponent<BagInventory>().UseItem(11, neededMana);
-            if (flag_hasMana)
+            bool hasMana = player.GetComponent<BagInventory>().UseItem(11, neededMana);
+            if (hasMana)
             {
                 player.transform.position = newPosition.transform.position;
             }
