@@ -60,10 +60,10 @@ public class GUI_tooltip : MonoBehaviour {
 		float  bag_perc = bag_weight/bag_maxweight;
 
 		// draw empty back
-		GUI.DrawTexture(new Rect(tooltip_x+(int)((tooltip_width/2)-(bag_width/2)), tooltip_y + tooltip_height - bag_height- bag_offset_y, bag_width, bag_height), empty_bag);
+		GUI.DrawTexture(new Rect(tooltip_x+(tooltip_width/2)-(bag_width/2), tooltip_y + tooltip_height - bag_height- bag_offset_y, bag_width, bag_height), empty_bag);
 
 		// draw full nag
-		GUI.BeginGroup (new Rect(tooltip_x+(int)((tooltip_width/2)-(bag_width/2)), 
+		GUI.BeginGroup (new Rect(tooltip_x+(tooltip_width/2)-(bag_width/2), 
 		                         tooltip_y + tooltip_height - bag_height- bag_offset_y + (1-bag_perc) * bag_height,
 		                         bag_width, 
 		                         bag_height));
@@ -82,27 +82,27 @@ public class GUI_tooltip : MonoBehaviour {
 
 		TooltipStyle.alignment = TextAnchor.MiddleCenter;
 		// Whole pixels, as the rich-text size tag takes no fraction.
-		FontSize = (int)(14 * (float)Screen.height/ 330);  // 330 is base height size
+		FontSize = 14 * Screen.height/ 330;  // 330 is base height size
 
-		GUI.Label (new Rect(new Rect(tooltip_x, tooltip_y + tooltip_height - bag_height  - bag_offset_y, 
-		                             tooltip_width, 
-		                             bag_height)), 
+		GUI.Label (new Rect(tooltip_x, tooltip_y + tooltip_height - bag_height  - bag_offset_y, 
+		                    tooltip_width, 
+		                    bag_height), 
 		           "<color=#ffffff><size="+FontSize+"><b>" + bag_weight +" / "+ bag_maxweight+ "</b></size></color>",
 		           TooltipStyle);
 
 		// DISPLAY MONEY
 		float money = GameObject.FindGameObjectWithTag("Player").GetComponent<BagInventory>().Money();
 		TooltipStyle.alignment = TextAnchor.LowerLeft;
-		FontSize = (int)(16 *(float)Screen.height / 330);
+		FontSize = 16 * Screen.height / 330;
 		GUI.Label (new Rect (tooltip_x, tooltip_y, tooltip_width, tooltip_height), 
 		           "<color=#ffffff><size="+FontSize+"><b>Money: " + money + "</b></size></color>", 
 		           TooltipStyle);
 	}
 
 	public string CreateTooltip(Item item, float amount){
-		int header_fontsize = (int)(16 *(float)Screen.height / 330); // wielkosc nazwy w tytule
-		int size_fontsize = (int)(14 *(float)Screen.height / 330); // wielkosc piky damage
-		int end_fontsize = (int)(3 * (float)Screen.height / 330); // na samym koncu
+		int header_fontsize = 16 * Screen.height / 330; // wielkosc nazwy w tytule
+		int size_fontsize = 14 * Screen.height / 330; // wielkosc piky damage
+		int end_fontsize = 3 * Screen.height / 330; // na samym koncu
 
 		// A line break at a tiny size, used as a small vertical gap.
 		string space = "<size="+end_fontsize+">\n</size>";

@@ -208,10 +208,6 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public Rect(Rect source) : this(source.x, source.y, source.width, source.height)
-		{
-		}
-
 		public bool Contains(Vector2 point)
 		{
 			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
